@@ -1,0 +1,8 @@
+/// <summary>
+/// CreatePopup uses this to pick the single matching popup reference.
+/// </summary>
+public enum PopupType
+{
+	GameOver,
+	Pause
+}
