@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test launches the start's scene in this process as a fresh launch would, and plays it
+/// with the start's commands; the engine's statics are one per process, so tests run one by one.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	readonly TextWriter _console = Console.Out;
+	readonly StringWriter _output = new StringWriter();
+	protected readonly string prefsFile = Path.GetTempFileName();
+
+	protected GameTest()
+	{
+		Console.SetOut(_output);
+		File.Delete(prefsFile);
+		UnityPurchasing.paid.Clear();
+		UnityPurchasing.owned.Clear();
+		SandboxLibrarySettings.IS_PRO = false;
+		GameManager.IS_IN_GAME = false;
+		PlayerController.maxY = 0;
+		UnityEngine.Random.InitState(1);
+	}
+
+	/// <summary>
+	/// Launches the game as the start does, with this test's prefs file, and returns what it printed.
+	/// </summary>
+	protected string Launch()
+	{
+		int from = _output.GetStringBuilder().Length;
+		Scene.Load(prefsFile);
+		Host.Run(0.5f);
+		return Printed(from);
+	}
+
+	/// <summary>
+	/// Runs the start's commands and returns what the game printed meanwhile.
+	/// </summary>
+	protected string Play(params string[] commands)
+	{
+		int from = _output.GetStringBuilder().Length;
+		foreach (var command in commands)
+			Commands.Execute(command);
+		return Printed(from);
+	}
+
+	string Printed(int from)
+	{
+		string printed = _output.GetStringBuilder().ToString(from, _output.GetStringBuilder().Length - from);
+		Assert.DoesNotContain("Exception", printed);
+		return printed;
+	}
+
+	protected static string Screen()
+	{
+		return Commands.Screen();
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(_console);
+		File.Delete(prefsFile);
+	}
+}
