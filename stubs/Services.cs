@@ -17,10 +17,10 @@ namespace SandboxPlaySDK.SBP
 	public class SBP
 	{
 		public static readonly SBP Instance = new SBP();
-		bool _authorized;
+		internal bool authorized;
 		int _bestScore;
 
-		public string GetAToken { get { return _authorized ? "session-token" : null; } }
+		public string GetAToken { get { return authorized ? "session-token" : null; } }
 
 		public void Init(bool a, bool b)
 		{
@@ -29,12 +29,12 @@ namespace SandboxPlaySDK.SBP
 
 		public bool IsAuthorized()
 		{
-			return _authorized;
+			return authorized;
 		}
 
 		public void Authorize(Action<Error> callback)
 		{
-			_authorized = true;
+			authorized = true;
 			Console.WriteLine("Sign-in: signed in");
 			callback(null);
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -22,6 +23,7 @@ public abstract class GameTest : IDisposable
 		File.Delete(prefsFile);
 		UnityPurchasing.paid.Clear();
 		UnityPurchasing.owned.Clear();
+		SandboxPlaySDK.SBP.SBP.Instance.authorized = false;
 		SandboxLibrarySettings.IS_PRO = false;
 		GameManager.IS_IN_GAME = false;
 		PlayerController.maxY = 0;
@@ -55,6 +57,22 @@ public abstract class GameTest : IDisposable
 		string printed = _output.GetStringBuilder().ToString(from, _output.GetStringBuilder().Length - from);
 		Assert.DoesNotContain("Exception", printed);
 		return printed;
+	}
+
+	/// <summary>
+	/// Start, then the two seconds of the tutorial until the first jump.
+	/// </summary>
+	protected string StartRun()
+	{
+		return Play("click Start", "wait 2.5");
+	}
+
+	/// <summary>
+	/// Taps in the lower left and lower right in turn, so the boxes climb straight.
+	/// </summary>
+	protected string Climb(int taps)
+	{
+		return Play(Enumerable.Range(0, taps).SelectMany(o => new[] { o % 2 == 0 ? "tap 300 300" : "tap 800 300", "wait 0.6" }).ToArray());
 	}
 
 	protected static string Screen()

@@ -98,7 +98,7 @@ namespace UnityEngine
 				foreach (var other in colliders.Where(o => o.gameObject != box.gameObject && box.Overlaps(o)))
 				{
 					var pair = box.order < other.order ? (box, other) : (other, box);
-					if (!contacts.Add(pair) || _contacts.Contains(pair))
+					if (!contacts.Add(pair) || _contacts.Contains(pair) || !box.enabled || !other.enabled)
 						continue;
 					bool trigger = box.isTrigger || other.isTrigger;
 					Host.SendToObject(box.gameObject, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? other : (object)new Collision { collider = other });
