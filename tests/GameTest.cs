@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
 	readonly TextWriter _console = Console.Out;
 	readonly StringWriter _output = new StringWriter();
 	protected readonly string prefsFile = Path.GetTempFileName();
+	int _taps;
 
 	protected GameTest()
 	{
@@ -72,7 +73,8 @@ public abstract class GameTest : IDisposable
 	/// </summary>
 	protected string Climb(int taps)
 	{
-		return Play(Enumerable.Range(0, taps).SelectMany(o => new[] { o % 2 == 0 ? "tap 300 300" : "tap 800 300", "wait 0.6" }).ToArray());
+		_taps += taps;
+		return Play(Enumerable.Range(_taps - taps, taps).SelectMany(o => new[] { o % 2 == 0 ? "tap 300 300" : "tap 800 300", "wait 0.6" }).ToArray());
 	}
 
 	protected static string Screen()

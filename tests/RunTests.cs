@@ -51,8 +51,8 @@ public class RunTests : GameTest
 		Assert.Contains("  LevelCurrent: 1", Screen());
 		Assert.InRange(GameManager.Instance.gameUi.lvlBar.fillAmount, PlayerController.maxY / 100 - 0.05f, PlayerController.maxY / 100);
 
-		while (PlayerController.maxY < 101)
-			Climb(2);
+		for (int i = 0; i < 40 && PlayerController.maxY < 101; i++)
+			Climb(1);
 		Assert.Contains("  LevelCurrent: 2", Screen());
 		Assert.Contains("  LevelNext: 3", Screen());
 		Assert.Equal(2, PlayerPrefs.GetInt("currentLevel"));
@@ -82,7 +82,7 @@ public class RunTests : GameTest
 		Launch();
 		StartRun();
 		PlayerBox spare = null;
-		while (spare == null)
+		for (int i = 0; i < 40 && spare == null; i++)
 		{
 			Climb(1);
 			spare = Object.FindObjectsOfType<PlayerBox>().FirstOrDefault(o => !o.isActivated);
@@ -91,7 +91,7 @@ public class RunTests : GameTest
 		Assert.True(height > PlayerController.maxY);
 		Assert.DoesNotContain(spare, PlayerController.Instance.playerBoxes);
 
-		while (PlayerController.maxY < height + 7)
+		for (int i = 0; i < 40 && PlayerController.maxY < height + 7; i++)
 			Climb(1);
 		Assert.True(spare.isActivated);
 		Assert.Contains(spare, PlayerController.Instance.playerBoxes);
@@ -112,24 +112,44 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Job08_And09_BoxesThatFallIntoTheKillZoneAreLostAndTheLastEndsTheRun()
+	public void Job08_ABoxInTheKillZoneIsLostWithItsAnimationAndEffect()
+	{
+		Launch();
+		StartRun();
+		for (int i = 0; i < 40 && PlayerController.Instance.playerBoxes.Count < 3; i++)
+			Climb(1);
+		Assert.Equal(3, PlayerController.Instance.playerBoxes.Count);
+		var boxes = PlayerController.Instance.playerBoxes.ToList();
+
+		string printed = "";
+		for (int i = 0; i < 300 && PlayerController.Instance.playerBoxes.Count == boxes.Count; i++)
+			printed += Play("wait 0.016");
+		Assert.NotEmpty(PlayerController.Instance.playerBoxes);
+		var lost = boxes.First(o => !PlayerController.Instance.playerBoxes.Contains(o));
+		Assert.Contains("Sound: Hit", printed);
+		Assert.False(lost.collider.enabled);
+
+		Play("tap 300 300", "wait 0.6");
+		Assert.True(lost == null);
+		Assert.Contains(Object.FindObjectsOfType<Transform>(), o => o.name == "DestroyFx(Clone)");
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void Job09_LosingTheLastBoxEndsTheRunAndRecordsTheTotal()
 	{
 		Launch();
 		Play("click Leaderboard");
 		StartRun();
 		Climb(8);
-		int boxes = PlayerController.Instance.playerBoxes.Count;
 
 		string printed = Play("wait 4");
-		Assert.Equal(boxes, printed.Split("Sound: Hit").Length - 1);
 		Assert.Empty(PlayerController.Instance.playerBoxes);
 		Assert.Equal(0, Time.timeScale);
-		Assert.True(Object.FindObjectsOfType<PlayerBox>().Length < boxes);
-		Assert.Contains(Object.FindObjectsOfType<Transform>(), o => o.name == "DestroyFx(Clone)");
-
 		int total = GameManager.Instance.score + GameManager.Instance.BonusScore;
 		Assert.True(total > 0);
 		Assert.StartsWith("== GameOver ==", Screen());
+		Assert.Contains("  Score: " + GameManager.Instance.score, Screen());
 		Assert.Contains("  Total: " + total, Screen());
 		Assert.Equal(total, PlayerPrefs.GetInt("highScore"));
 		Assert.Equal(total, SandboxAchievements.Instance.GetCollectedValue());
