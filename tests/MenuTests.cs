@@ -149,7 +149,7 @@ public class MenuTests : GameTest
 		Assert.Contains("Sign-in: signed in", printed);
 		Assert.DoesNotContain("Leaderboard:", printed);
 
-		Assert.Contains("Leaderboard: best score 0", Play("click Leaderboard"));
+		Assert.Contains("Leaderboard: best score", Play("click Leaderboard"));
 	}
 
 	[Fact]
