@@ -51,9 +51,11 @@ public class CallerTests : GameTest
 		}
 		Assert.Contains("Sound: Run1\nSound: Run2\nSound: Run1\n", printed.Replace("\r", ""));
 
-		sound.PlayRandomSfx(E_SfxRandomType.Eat);
-		sound.PlayRandomSfx(E_SfxRandomType.Eat);
-		Assert.Single(Play("wait 0.1").Split("Sound: Eat").Skip(1));
+		Assert.Single(Call(() =>
+		{
+			sound.PlayRandomSfx(E_SfxRandomType.Eat);
+			sound.PlayRandomSfx(E_SfxRandomType.Eat);
+		}).Split("Sound: Eat").Skip(1));
 
 		sound.PlaySingleSfx(E_SFX_Single.Hit);
 		sound.PauseSingleFx(E_SFX_Single.Hit);

@@ -47,9 +47,16 @@ public abstract class GameTest : IDisposable
 	/// </summary>
 	protected string Play(params string[] commands)
 	{
+		return Call(() => System.Array.ForEach(commands, Commands.Execute));
+	}
+
+	/// <summary>
+	/// Runs a caller's code and returns what the game printed meanwhile.
+	/// </summary>
+	protected string Call(Action action)
+	{
 		int from = _output.GetStringBuilder().Length;
-		foreach (var command in commands)
-			Commands.Execute(command);
+		action();
 		return Printed(from);
 	}
 
