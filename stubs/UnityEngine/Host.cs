@@ -289,7 +289,7 @@ namespace UnityEngine
 			{
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || f.IsInitOnly && !f.FieldType.IsValueType)
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly && !f.FieldType.IsValueType)
 						continue;
 					if (Map(f.GetValue(from), map, out object value))
 						f.SetValue(to, value);
