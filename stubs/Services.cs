@@ -76,16 +76,12 @@ namespace MTools
 {
 	public enum NotificationFeedback
 	{
-		Success,
-		Warning,
-		Error
+		Error = 2
 	}
 
 	public enum ImpactFeedback
 	{
-		Light,
-		Medium,
-		Heavy
+		Light
 	}
 
 	public static class TapticManager

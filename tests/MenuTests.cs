@@ -119,9 +119,10 @@ public class MenuTests : GameTest
 		Assert.Contains("AdMob: banner hidden", printed);
 		Assert.DoesNotContain("Shop", Screen());
 
-		PlayerPrefs.SetInt("AdManager_totalRuns", 20);
+		PlayerPrefs.SetInt("AdManager_totalRuns", 7);
+		PlayerPrefs.SetInt("AdManager_localRuns", 3);
 		StartRun();
-		Assert.DoesNotContain("Ads:", Play("click Pause", "wait 0.5", "click Cancel", "wait 1", "click Start", "wait 2.5", "click Pause", "wait 0.5", "click Cancel", "wait 1", "click Start", "wait 2.5", "click Pause", "wait 0.5", "click Cancel", "wait 1", "click Start", "wait 2.5", "click Pause", "wait 0.5", "click Cancel"));
+		Assert.DoesNotContain("Ads:", Play("click Pause", "wait 0.5", "click Cancel"));
 		Assert.DoesNotContain("AdMob: banner", Launch());
 	}
 

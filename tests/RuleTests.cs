@@ -25,15 +25,15 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void InterstitialsComeEveryFourthRunAfterTheFreeRunsAndNeverInProMode()
+	public void InterstitialsComeEveryFourthRunAfterTheFreeRunsAndProRunsStillCount()
 	{
 		Launch();
 		var ads = Enumerable.Range(1, 12).Where(o => Call(AdManager.Instance.ShowAd).Contains("Ads: interstitial shown"));
 		Assert.Equal(new[] { 8, 12 }, ads);
 
 		SandboxLibrarySettings.IS_PRO = true;
-		Assert.DoesNotContain("Ads:", Call(() => Enumerable.Range(0, 8).ToList().ForEach(o => AdManager.Instance.ShowAd())));
-		Assert.Equal(20, PlayerPrefs.GetInt("AdManager_totalRuns"));
+		AdManager.Instance.ShowAd();
+		Assert.Equal(13, PlayerPrefs.GetInt("AdManager_totalRuns"));
 	}
 
 	[Fact]

@@ -71,7 +71,7 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			for (int i = 0; i < Mathf.RoundToInt(seconds / FrameTime); i++)
+			for (int i = 0; i < (int)Math.Round(seconds / FrameTime); i++)
 				Tick();
 		}
 

@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 
 		public static Vector3 Scale(Vector3 a, Vector3 b)
 		{
@@ -33,18 +32,10 @@ namespace UnityEngine
 		{
 			return new Vector3(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t), Mathf.Lerp(a.z, b.z, t));
 		}
-
-		public override string ToString()
-		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
-		}
 	}
 
 	public struct Quaternion
 	{
-		public float x;
-		public float y;
-		public float z;
 		public float w;
 
 		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
@@ -79,11 +70,6 @@ namespace UnityEngine
 		{
 			t = t < 0 ? 0 : t > 1 ? 1 : t;
 			return a + (b - a) * t;
-		}
-
-		public static int RoundToInt(float f)
-		{
-			return (int)System.Math.Round(f);
 		}
 	}
 

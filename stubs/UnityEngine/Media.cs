@@ -18,8 +18,7 @@ namespace UnityEngine
 	public enum AnimatorUpdateMode
 	{
 		Normal,
-		AnimatePhysics,
-		UnscaledTime
+		UnscaledTime = 2
 	}
 
 	public class Animator : Behaviour

@@ -111,7 +111,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return _active; } }
 
 		public bool activeInHierarchy

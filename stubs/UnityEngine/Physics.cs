@@ -8,10 +8,7 @@ namespace UnityEngine
 {
 	public enum ForceMode
 	{
-		Force,
-		Acceleration,
-		Impulse,
-		VelocityChange
+		Impulse = 1
 	}
 
 	public class Rigidbody : Component
