@@ -63,8 +63,7 @@ namespace UnityEngine
 		/// </summary>
 		public static T Prefab<T>(T asset) where T : Object
 		{
-			GameObject root = asset as GameObject ?? ((Component)(object)asset).gameObject;
-			foreach (var t in root.transform.Tree())
+			foreach (var t in Object.RootOf(asset).transform.Tree())
 				t.gameObject.prefab = true;
 			return asset;
 		}
@@ -260,7 +259,7 @@ namespace UnityEngine
 		/// </summary>
 		internal static T Copy<T>(T original, Transform parent) where T : Object
 		{
-			GameObject root = original as GameObject ?? ((Component)(object)original).gameObject;
+			GameObject root = Object.RootOf(original);
 			var map = new Dictionary<Object, Object>();
 			foreach (var t in root.transform.Tree())
 			{
@@ -272,9 +271,7 @@ namespace UnityEngine
 				foreach (var c in t.gameObject.components.Skip(1))
 				{
 					var component = (Component)Activator.CreateInstance(c.GetType(), true);
-					component.gameObject = copy;
-					component.order = nextOrder++;
-					copy.components.Add(component);
+					copy.Attach(component);
 					map[c] = component;
 				}
 			}

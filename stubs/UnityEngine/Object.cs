@@ -47,7 +47,7 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			T copy = Host.Copy(original, null);
-			Transform root = RootOf(copy);
+			Transform root = RootOf(copy).transform;
 			root.position = position;
 			root.rotation = rotation;
 			Host.WakeTree(root.gameObject);
@@ -62,13 +62,13 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
 		{
 			T copy = Host.Copy(original, parent);
-			Host.WakeTree(RootOf(copy).gameObject);
+			Host.WakeTree(RootOf(copy));
 			return copy;
 		}
 
-		static Transform RootOf(Object o)
+		internal static GameObject RootOf(Object o)
 		{
-			return o is GameObject go ? go.transform : ((Component)o).transform;
+			return o as GameObject ?? ((Component)o).gameObject;
 		}
 
 		/// <summary>
@@ -144,7 +144,7 @@ namespace UnityEngine
 			return component;
 		}
 
-		void Attach(Component component)
+		internal void Attach(Component component)
 		{
 			component.gameObject = this;
 			component.order = Host.nextOrder++;
