@@ -50,7 +50,7 @@ public class PlayerBox : MonoBehaviour
         if(GameManager.IS_IN_GAME)
         {
             var completedAchivements = MSingleton<SandboxAchievements>.Instance.GetSortedListOfCompletedAchievements();
-            if (completedAchivements != null || completedAchivements.Count > 0)
+            if (completedAchivements != null && completedAchivements.Count > 0)
             {
                 string[] desiredSkinnames = new string[completedAchivements.Count + 1];
 

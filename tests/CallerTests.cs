@@ -92,7 +92,7 @@ public class CallerTests : GameTest
 	public void Job23_PanelsFadeOneAfterTheOtherWithTheirSubPanelAndTransitions()
 	{
 		Panels root = null, sub = null;
-		Panel a = null, b = null, c = null;
+		Panel a = null, b = null, c = null, d = null;
 		MTransition first = null, second = null;
 		Host.Load(() =>
 		{
@@ -101,6 +101,7 @@ public class CallerTests : GameTest
 			a = NewPanel(1);
 			b = NewPanel(2);
 			c = NewPanel(3);
+			d = NewPanel(4);
 			first = NewTransition();
 			second = NewTransition();
 			a.additionalTransitions.AddRange(new[] { first, second });
@@ -108,7 +109,7 @@ public class CallerTests : GameTest
 			sub.showDefaultPanel = true;
 			sub.defaultPanel = 3;
 			sub.ViewReferences = new MBaseView[] { c };
-			root.ViewReferences = new MBaseView[] { a, b };
+			root.ViewReferences = new MBaseView[] { a, b, d };
 		});
 
 		root.SwitchPanel(1);
@@ -124,6 +125,12 @@ public class CallerTests : GameTest
 		root.SwitchPanel(2);
 		Host.Tick();
 		Assert.False(b.isInTransition);
+
+		root.SwitchPanel(1);
+		Host.Tick();
+		root.SwitchPanel(4);
+		Assert.Equal(new[] { "b", "d" }, Phases(() => (a.gameObject.activeSelf ? "a" : "") + (b.gameObject.activeSelf ? "b" : "") + (d.gameObject.activeSelf ? "d" : "")));
+		Assert.Same(d, root.CurrentView);
 	}
 
 	static List<string> Phases(System.Func<string> state)

@@ -95,6 +95,12 @@ public class MenuTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("score_achievement_03"));
 		Assert.Contains("score_achievement_03 [Unlocked], score_achievement_04", Screen());
 		Assert.DoesNotContain("WaitingScreen", Screen());
+
+		Play("click score_achievement_03", "click Cancel", "wait 0.5");
+		StartRun();
+		Climb(12);
+		Assert.Contains("skin score_achievement_03 spare", Screen());
+		Assert.DoesNotContain("skin Default", Screen());
 	}
 
 	[Fact]

@@ -54,8 +54,8 @@ namespace MUI
 				return;
 			}
 
-			// Started by name so StopCoroutine by name could halt it; a second switch mid-fade
-			// runs alongside the first.
+			// A second switch mid-fade halts the first, so only the last panel asked for shows.
+			StopCoroutine("SwitchPanelOverTime");
 			StartCoroutine("SwitchPanelOverTime", view);
 		}
 		
