@@ -27,7 +27,7 @@ public class PlayerBox : MonoBehaviour
     public void Start()
     {
         rigid.isKinematic = true;
-        MSingleton<PlayerController>.Instance.RegiesterRawBlock(gameObject);
+        MSingleton<PlayerController>.Instance.RegisterRawBlock(gameObject);
         transform.localEulerAngles = new Vector3(0, Random.Range(-20, 20), 0);
 
         RefreshSkin();
@@ -101,7 +101,7 @@ public class PlayerBox : MonoBehaviour
 
     public void Activate()
     {
-        PlayerController.regiesterNewBoxRequest(this);
+        PlayerController.registerNewBoxRequest(this);
         isActivated = true;
         collider.enabled = true;
     }
@@ -172,7 +172,7 @@ public class PlayerBox : MonoBehaviour
     {
         if (immediately)
         {
-            MSingleton<PlayerController>.Instance.UngegiesterRawBlock(gameObject);
+            MSingleton<PlayerController>.Instance.UnregisterRawBlock(gameObject);
             Destroy(gameObject);
         }
         else

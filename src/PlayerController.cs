@@ -14,7 +14,7 @@ public class PlayerController : MSingleton<PlayerController>
 	/// Static so boxes can register without a reference to the controller; Awake subscribes and
 	/// OnDestroy unsubscribes.
 	/// </summary>
-	public static Action<PlayerBox> regiesterNewBoxRequest;
+	public static Action<PlayerBox> registerNewBoxRequest;
 	public static Action<PlayerBox> destroyBoxRequest = null;
 
 	public PlayerBox boxReference;
@@ -42,7 +42,7 @@ public class PlayerController : MSingleton<PlayerController>
 		base.Awake();
 
 		destroyBoxRequest += DestroyPlayerBox;
-		regiesterNewBoxRequest += RegiesterNewPlayerBox;
+		registerNewBoxRequest += RegisterNewPlayerBox;
 
 		GameManager.onGameStarted += OnGameStarted;
 		GameManager.onGameCanceled += OnGameCanceled;
@@ -53,20 +53,20 @@ public class PlayerController : MSingleton<PlayerController>
 
 	void Start()
 	{
-		CreateVasePlayer();
+		CreateBasePlayer();
 	}
 
-	public void RegiesterRawBlock(GameObject o)
+	public void RegisterRawBlock(GameObject o)
 	{
 		spawnedBoxes.Add(o);
 	}
 
-	public void UngegiesterRawBlock(GameObject o)
+	public void UnregisterRawBlock(GameObject o)
 	{
 		spawnedBoxes.Remove(o);
 	}
 
-	void RegiesterNewPlayerBox(PlayerBox newBox)
+	void RegisterNewPlayerBox(PlayerBox newBox)
 	{
 		playerBoxes.Add(newBox);
 	}
@@ -165,13 +165,13 @@ public class PlayerController : MSingleton<PlayerController>
 
 		CancelInvoke("UpdateTopPosition");
 
-		CancelInvoke("CreateVasePlayer");
+		CancelInvoke("CreateBasePlayer");
 		// A new base player appears half a second after cancelling; CancelInvoke first stops
 		// repeated cancels from queueing more than one.
-		Invoke("CreateVasePlayer", 0.5f);
+		Invoke("CreateBasePlayer", 0.5f);
 	}
 
-	void CreateVasePlayer()
+	void CreateBasePlayer()
 	{
 		// Unity treats a destroyed object as null here, so a destroyed base player is replaced
 		// while a living one is kept.
@@ -249,7 +249,7 @@ public class PlayerController : MSingleton<PlayerController>
 	{
 		// The events are static, so without this they would keep calling into a destroyed
 		// controller.
-		regiesterNewBoxRequest -= RegiesterNewPlayerBox;
+		registerNewBoxRequest -= RegisterNewPlayerBox;
 		destroyBoxRequest -= DestroyPlayerBox;
 
 		GameManager.onGameStarted -= OnGameStarted;
