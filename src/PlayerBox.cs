@@ -49,19 +49,19 @@ public class PlayerBox : MonoBehaviour
         SkinData target = null;
         if(GameManager.IS_IN_GAME)
         {
-            var completedAchivements = MSingleton<SandboxAchievements>.Instance.GetSortedListOfCompletedAchievements();
-            if (completedAchivements != null && completedAchivements.Count > 0)
+            var completedAchievements = MSingleton<SandboxAchievements>.Instance.GetSortedListOfCompletedAchievements();
+            if (completedAchievements != null && completedAchievements.Count > 0)
             {
-                string[] desiredSkinnames = new string[completedAchivements.Count + 1];
+                string[] desiredSkinNames = new string[completedAchievements.Count + 1];
 
-                for (int i = 0; i < completedAchivements.Count; i++)
+                for (int i = 0; i < completedAchievements.Count; i++)
                 {
-                    desiredSkinnames[i] = completedAchivements[i].achievementId;
+                    desiredSkinNames[i] = completedAchievements[i].achievementId;
                 }
 
-                desiredSkinnames[desiredSkinnames.Length - 1] = "Default";
+                desiredSkinNames[desiredSkinNames.Length - 1] = "Default";
 
-                string skinToSearch = desiredSkinnames[Random.Range(0, desiredSkinnames.Length)];
+                string skinToSearch = desiredSkinNames[Random.Range(0, desiredSkinNames.Length)];
                 for (int i = 0; i < skins.Count; i++)
                 {
                     if (skins[i].skinID == skinToSearch)

@@ -131,15 +131,15 @@ public class SoundManager : MonoBehaviour {
     /// </summary>
     public void SetMasterVolume(float target)
     {
-        StopCoroutine("SetMasterVolumeCorutine");
-        StartCoroutine("SetMasterVolumeCorutine", target);
+        StopCoroutine("SetMasterVolumeCoroutine");
+        StartCoroutine("SetMasterVolumeCoroutine", target);
     }
 
     /// <summary>
     /// Uses real time so fades finish while the game is paused; at 0.35 seconds, fading 0 to 1
     /// gives 0.5.
     /// </summary>
-    IEnumerator SetMasterVolumeCorutine(float target)
+    IEnumerator SetMasterVolumeCoroutine(float target)
     {
         float startTime = Time.realtimeSinceStartup;
         float startValue = AudioListener.volume;

@@ -34,9 +34,9 @@ public class UiPanel_Achievements : MUI.MView<UiPanelType>
 		float progressValue = 0;
 
 		//Update progress
-		int achievementrCount = SandboxLibrarySettings.achievementData.Count;
+		int achievementCount = SandboxLibrarySettings.achievementData.Count;
 		// Each achievement is an equal share of the bar: with 4 of them, each is 0.25.
-		float stepProgress = 1.0f / achievementrCount;
+		float stepProgress = 1.0f / achievementCount;
 
 		//Get number of complete achievements
 		var completedAchievementList = SandboxAchievements.Instance.GetSortedListOfCompletedAchievements();
@@ -63,15 +63,15 @@ public class UiPanel_Achievements : MUI.MView<UiPanelType>
 
 			int achievementValue = currentAchievement.requiredValue;
 
-			//count progress of current not unlocked ahievement
-			//take value of coolected metrics instead of achievement required value if minimal
+			//count progress of current not unlocked achievement
+			//take value of collected metrics instead of achievement required value if minimal
 			int collectedValue = SandboxAchievements.Instance.GetCollectedValue();
 
 			int endValue = achievementValue - completeAchievementValue;
 			int deltaProgress = collectedValue - completeAchievementValue;
-			var deltaProgressPercet = deltaProgress * 100.0f / endValue;
+			var deltaProgressPercent = deltaProgress * 100.0f / endValue;
 
-			progressValue += deltaProgressPercet * stepProgress / 100;
+			progressValue += deltaProgressPercent * stepProgress / 100;
 		}
 
 		mainBar.fillAmount = progressValue;

@@ -62,7 +62,7 @@ public class UiPanel_Menu : MUI.MView<UiPanelType>
 
 	public override void Show()
 	{
-		RefteshSkinIndicator();
+		RefreshSkinIndicator();
 		// Called every time the menu is shown, before the panel appears.
 		SandboxVideoAds.SandboxVideoAdManager.Instance.ShowNextVideo();
 		base.Show();
@@ -71,7 +71,7 @@ public class UiPanel_Menu : MUI.MView<UiPanelType>
 		currentLevelLabel.text = "LEVEL " + GameManager.Instance.currentLevel;
 	}
 
-	public void RefteshSkinIndicator()
+	public void RefreshSkinIndicator()
 	{
 		// A stored 1 under "newSkinAvailable" shows the indicator; opening achievements resets it
 		// to 0.

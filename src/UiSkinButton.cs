@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Desribes one button to witch interface available
+/// One skin's button on the achievements panel: locked, unlocked or selected, with a buy button
+/// for a skin that can be purchased.
 /// </summary>
 public class UiSkinButton : MonoBehaviour
 {
@@ -27,14 +28,14 @@ public class UiSkinButton : MonoBehaviour
 	void Awake()
 	{
 		_image = GetComponent<Image>();
-		GetComponent<Button>().onClick.AddListener(OnButtonPresed);
+		GetComponent<Button>().onClick.AddListener(OnButtonPressed);
 		
 	}
 
 	/// <summary>
 	/// Locked buttons do nothing, and choosing the skin already in use is skipped.
 	/// </summary>
-	void OnButtonPresed()
+	void OnButtonPressed()
 	{
 		if (!_isUnlocked)
 		{
