@@ -33,7 +33,7 @@ public class AdmobManager : MonoBehaviour {
 
 	private void Init() {
 		// Subscribed before the banner loads so a purchase made at any point can hide it.
-		MSingleton<IapManager>.Instance.onPurchased += OnPurchased;
+		IapManager.Instance.onPurchased += OnPurchased;
 
 		string appId = SandboxLibrarySettings.ADMOB_PLAYSTORE_APP_ID;
 		MobileAds.Initialize(appId);

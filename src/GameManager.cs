@@ -64,7 +64,7 @@ public class GameManager : MSingleton<GameManager>
     }
     private void Start()
     {
-        MSingleton<IapManager>.Instance.onPurchased += OnPurchased;
+        IapManager.Instance.onPurchased += OnPurchased;
     }
     public void AddScore(int value)
     {
@@ -116,8 +116,8 @@ public class GameManager : MSingleton<GameManager>
         onScoreChanged?.Invoke(score);
         onGameCanceled?.Invoke();
         Time.timeScale = 1;
-        MSingleton<AdManager>.Instance.ShowAd();
-        MSingleton<ThemeManager>.Instance.SetNewTheme();
+        AdManager.Instance.ShowAd();
+        ThemeManager.Instance.SetNewTheme();
 
     }
 
@@ -139,8 +139,8 @@ public class GameManager : MSingleton<GameManager>
 
         onGameOver?.Invoke();
 
-        MSingleton<SanboxAchievementController>.Instance.UpdateScoreAchievement(totalScore);
-        MSingleton<SocialManager>.Instance.ReportScore(totalScore);
+        SanboxAchievementController.Instance.UpdateScoreAchievement(totalScore);
+        SocialManager.Instance.ReportScore(totalScore);
         // Time stops last, after listeners and reports have run.
         Time.timeScale = 0;
     }
@@ -187,6 +187,6 @@ public class GameManager : MSingleton<GameManager>
     }
     private void OnDestroy()
     {
-        MSingleton<IapManager>.Instance.onPurchased -= OnPurchased;
+        IapManager.Instance.onPurchased -= OnPurchased;
     }
 }

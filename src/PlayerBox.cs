@@ -27,11 +27,11 @@ public class PlayerBox : MonoBehaviour
     public void Start()
     {
         rigid.isKinematic = true;
-        MSingleton<PlayerController>.Instance.RegisterRawBlock(gameObject);
+        PlayerController.Instance.RegisterRawBlock(gameObject);
         transform.localEulerAngles = new Vector3(0, Random.Range(-20, 20), 0);
 
         RefreshSkin();
-        MSingleton<SkinManager>.Instance.onSkinChanged += RefreshSkin;
+        SkinManager.Instance.onSkinChanged += RefreshSkin;
     }
 
     
@@ -49,7 +49,7 @@ public class PlayerBox : MonoBehaviour
         SkinData target = null;
         if(GameManager.IS_IN_GAME)
         {
-            var completedAchievements = MSingleton<SandboxAchievements>.Instance.GetSortedListOfCompletedAchievements();
+            var completedAchievements = SandboxAchievements.Instance.GetSortedListOfCompletedAchievements();
             if (completedAchievements != null && completedAchievements.Count > 0)
             {
                 string[] desiredSkinNames = new string[completedAchievements.Count + 1];
@@ -172,7 +172,7 @@ public class PlayerBox : MonoBehaviour
     {
         if (immediately)
         {
-            MSingleton<PlayerController>.Instance.UnregisterRawBlock(gameObject);
+            PlayerController.Instance.UnregisterRawBlock(gameObject);
             Destroy(gameObject);
         }
         else
@@ -188,6 +188,6 @@ public class PlayerBox : MonoBehaviour
 
     void OnDestroy()
     {
-        MSingleton<SkinManager>.Instance.onSkinChanged -= RefreshSkin;
+        SkinManager.Instance.onSkinChanged -= RefreshSkin;
     }
 }

@@ -13,13 +13,13 @@ public class SanboxAchievementController : MSingleton<SanboxAchievementControlle
     public override void Awake()
     {
         base.Awake();
-        MSingleton<IapManager>.Instance.onPurchased += OnPurchased;
-        MSingleton<IapManager>.Instance.onPurchaseFailed += OnPurchaseFailed;
+        IapManager.Instance.onPurchased += OnPurchased;
+        IapManager.Instance.onPurchaseFailed += OnPurchaseFailed;
     }
     private void Start()
     {
 
-        MSingleton<SandboxAchievements>.Instance.onAchievementUnlocked += OnAchievementDone;
+        SandboxAchievements.Instance.onAchievementUnlocked += OnAchievementDone;
 
     }
 
@@ -29,7 +29,7 @@ public class SanboxAchievementController : MSingleton<SanboxAchievementControlle
     public void UnlockAchievementViaIAP(string iapID)
     {
         waitingScreen.SetActive(true);
-        MSingleton<IapManager>.Instance.BuyProductByID(iapID);
+        IapManager.Instance.BuyProductByID(iapID);
     }
 
     /// <summary>
@@ -49,9 +49,9 @@ public class SanboxAchievementController : MSingleton<SanboxAchievementControlle
 
     private void OnDestroy()
     {
-        MSingleton<SandboxAchievements>.Instance.onAchievementUnlocked -= OnAchievementDone;
-        MSingleton<IapManager>.Instance.onPurchased -= OnPurchased;
-        MSingleton<IapManager>.Instance.onPurchaseFailed -= OnPurchaseFailed;
+        SandboxAchievements.Instance.onAchievementUnlocked -= OnAchievementDone;
+        IapManager.Instance.onPurchased -= OnPurchased;
+        IapManager.Instance.onPurchaseFailed -= OnPurchaseFailed;
     }
     /// <summary>
     /// Flags a new skin for the UI and shows a tooltip for every unlocked achievement.
@@ -64,6 +64,6 @@ public class SanboxAchievementController : MSingleton<SanboxAchievementControlle
 
     public void UpdateScoreAchievement(int scoreToAdd)
     {
-        MSingleton<SandboxAchievements>.Instance.IncreaseAchievementProgress(scoreToAdd);
+        SandboxAchievements.Instance.IncreaseAchievementProgress(scoreToAdd);
     }
 }
