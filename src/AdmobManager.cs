@@ -59,16 +59,11 @@ public class AdmobManager : MonoBehaviour {
 	}
 
 	private string GetRealAdUnitId() {
-		string id = "unexpected_platform";
-		id = SandboxLibrarySettings.ADMOB_PLAYSTORE_UNIT_ID;
-		
-		return id;
+		return SandboxLibrarySettings.ADMOB_PLAYSTORE_UNIT_ID;
 	}
 
 	private string GetTestAdUnitId() {
-		string id = "unexpected_platform";
-		id = "ca-app-pub-3940256099942544/6300978111";
-		return id;
+		return "ca-app-pub-3940256099942544/6300978111";
 	}
 
 	public void HandleOnAdLoaded(object sender, System.EventArgs args) {

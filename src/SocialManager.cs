@@ -44,7 +44,7 @@ public class SocialManager : MSingleton<SocialManager>
     {
         if (SBP.Instance.IsAuthorized())
         {
-            { SBP.Instance.SubmitScore(score, delegate (object o, Error error) { }); }
+            SBP.Instance.SubmitScore(score, delegate (object o, Error error) { });
         }
     }
 
@@ -57,7 +57,7 @@ public class SocialManager : MSingleton<SocialManager>
     {
         if (SBP.Instance.IsAuthorized())
         {
-            { SBP.Instance.OpenLeaderboard(); }
+            SBP.Instance.OpenLeaderboard();
         }
         else
             Authorize();

@@ -67,7 +67,7 @@ public class SoundManager : MonoBehaviour {
     {
         // Starts the listener at zero and fades to full over 0.7 seconds when not muted, avoiding
         // a sudden burst of sound.
-        AudioListener.pause = PlayerPrefs.GetInt("soundPause", 0) == 1 ? true : false;
+        AudioListener.pause = PlayerPrefs.GetInt("soundPause", 0) == 1;
         PlayerPrefs.SetInt("soundPause", AudioListener.pause ? 1 : 0);
 
         if (!AudioListener.pause)

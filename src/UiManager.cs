@@ -53,9 +53,7 @@ public class UiManager : MUI.MController<UiPanelType>
 	/// </summary>
 	public T GetPanel<T>(UiPanelType panelType) where T : MView<UiPanelType>
 	{
-		var panel = panels.SingleOrDefault(o => o.Type == panelType);
-
-		return panel as T;
+		return panels.SingleOrDefault(o => o.Type == panelType) as T;
 	}
 
 	void OnDestroy()

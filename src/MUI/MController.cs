@@ -85,8 +85,7 @@ namespace MUI
 		private MView<T> GetPanel(T panelType)
 		{
 			// SingleOrDefault throws if two panels share a type and returns null if none match.
-			MView<T> view = panels.SingleOrDefault(o => EqualityComparer<T>.Default.Equals(o.Type, panelType));
-			return view;
+			return panels.SingleOrDefault(o => EqualityComparer<T>.Default.Equals(o.Type, panelType));
 		}
 
 		public override MBaseView HideCurrentPanel()
