@@ -31,12 +31,12 @@ namespace Com.Google.Android.Gms.Common.Api
 		//     Called when the async operation completes.
 		//
 		// Parameters:
-		//   arg_Result_1:
+		//   result:
 		//     The result of the async call.
 		//
 		// Remarks:
 		//     Called when the async operation completes.
-		void onResult(R arg_Result_1);
+		void onResult(R result);
 	}
 }
 
@@ -199,8 +199,8 @@ namespace Com.Google.Android.Gms.Games.Stats
 		// Remarks:
 		//     Asynchronously load a the player stats for the current player. This routine
 		//     will return a cached player stats. Non-zero playerStats
-		Com.Google.Android.Gms.Common.Api.PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1
-			, bool arg_bool_2);
+		Com.Google.Android.Gms.Common.Api.PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient apiClient
+			, bool forceReload);
 	}
 }
 namespace Com.Google.Android.Gms.Games.Stats
